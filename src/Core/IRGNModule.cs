@@ -1,0 +1,7 @@
+namespace LANVEVEX
+{
+    public interface IRGNModule
+    {
+        void SetLANVEVEXCore(IRGNRolesCore lanvevexCore);
+    }
+}

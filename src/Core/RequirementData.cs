@@ -1,0 +1,9 @@
+using System;
+
+namespace LANVEVEX.Model
+{
+    [Serializable]
+    public class RequirementData
+    {
+    }
+}
