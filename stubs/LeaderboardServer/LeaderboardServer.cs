@@ -107,13 +107,13 @@ namespace LANVEVEX.Stubs
                     return WithTotal(_leaderboards.Values.OrderBy(lb => lb.createdAt).FirstOrDefault(lb => lb.requestName == requestName)
                         ?? throw NotFound($"Leaderboard with request name {requestName} not found"));
                 case "getByRequestNames":
-                    return List(d, lb => Strings(d, "requestNames").Contains(lb.requestName));
+                    return List(d, "requestNames", lb => new[] { lb.requestName });
                 case "getByAppIds":
-                    return List(d, lb => lb.appIds != null && lb.appIds.Intersect(Strings(d, "appIds")).Any());
+                    return List(d, "appIds", lb => lb.appIds);
                 case "getByTags":
-                    return List(d, lb => lb.tags != null && lb.tags.Intersect(Strings(d, "tags")).Any());
+                    return List(d, "tags", lb => lb.tags);
                 case "getByIds":
-                    return List(d, lb => Strings(d, "ids").Contains(lb.id));
+                    return List(d, "ids", lb => new[] { lb.id });
                 case "getIds":
                     return new { ids = Listed(d, lb => lb.appIds != null && lb.appIds.Contains((string)d["appId"])).Select(lb => lb.id).ToList() };
                 case "isAvailable":
@@ -167,9 +167,12 @@ namespace LANVEVEX.Stubs
             return new { result = new { leaderboardId = leaderboard.id } };
         }
 
-        private object List(JObject d, Func<LeaderboardData, bool> match)
+        // The leaderboards that hold any of the request's values under key.
+        private object List(JObject d, string key, Func<LeaderboardData, IEnumerable<string>> values)
         {
-            return new { leaderboards = Listed(d, match).Select(WithTotal).ToList() };
+            List<string> wanted = Strings(d, key);
+            List<LeaderboardData> found = Listed(d, lb => values(lb)?.Intersect(wanted).Any() == true);
+            return new { leaderboards = found.Select(WithTotal).ToList() };
         }
 
         private List<LeaderboardData> Listed(JObject d, Func<LeaderboardData, bool> match)
