@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using LANVEVEX.Attributes;
 using LANVEVEX.Utility;
 
 namespace LANVEVEX.Modules.Leaderboard

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using LANVEVEX.Attributes;
 using LANVEVEX.Model;
 
 namespace LANVEVEX.Modules.Leaderboard
