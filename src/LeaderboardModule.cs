@@ -95,8 +95,7 @@ namespace LANVEVEX.Modules.Leaderboard
 
             // The reply is deserialized straight into LeaderboardData with no wrapper, unlike the
             // list queries.
-            LeaderboardData result = await function.CallAsync<Dictionary<string, object>, LeaderboardData>(parameters, cancellationToken);
-            return result;
+            return await function.CallAsync<Dictionary<string, object>, LeaderboardData>(parameters, cancellationToken);
         }
 
         public async Task<LeaderboardData> GetLeaderboardByRequestNameAsync(string requestName, CancellationToken cancellationToken = default)
@@ -110,8 +109,7 @@ namespace LANVEVEX.Modules.Leaderboard
                 {"requestName", requestName}
             };
 
-            LeaderboardData result = await function.CallAsync<Dictionary<string, object>, LeaderboardData>(parameters, cancellationToken);
-            return result;
+            return await function.CallAsync<Dictionary<string, object>, LeaderboardData>(parameters, cancellationToken);
         }
 
         /// <summary>
@@ -239,8 +237,7 @@ namespace LANVEVEX.Modules.Leaderboard
                 {"leaderboardId", leaderboardId},
             };
 
-            IsLeaderboardAvailableResponseData result = await function.CallAsync<Dictionary<string, object>, IsLeaderboardAvailableResponseData>(parameters, cancellationToken);
-            return result;
+            return await function.CallAsync<Dictionary<string, object>, IsLeaderboardAvailableResponseData>(parameters, cancellationToken);
         }
 
         public async Task<IsInPromoPeriodResponseData> IsInPromoPeriodAsync(string leaderboardId, CancellationToken cancellationToken = default)
@@ -252,8 +249,7 @@ namespace LANVEVEX.Modules.Leaderboard
                 {"leaderboardId", leaderboardId},
             };
 
-            IsInPromoPeriodResponseData result = await function.CallAsync<Dictionary<string, object>, IsInPromoPeriodResponseData>(parameters, cancellationToken);
-            return result;
+            return await function.CallAsync<Dictionary<string, object>, IsInPromoPeriodResponseData>(parameters, cancellationToken);
         }
 
         public async Task<IsInGracePeriodResponseData> IsInGracePeriodAsync(string leaderboardId, CancellationToken cancellationToken = default)
@@ -265,8 +261,7 @@ namespace LANVEVEX.Modules.Leaderboard
                 {"leaderboardId", leaderboardId},
             };
 
-            IsInGracePeriodResponseData result = await function.CallAsync<Dictionary<string, object>, IsInGracePeriodResponseData>(parameters, cancellationToken);
-            return result;
+            return await function.CallAsync<Dictionary<string, object>, IsInGracePeriodResponseData>(parameters, cancellationToken);
         }
         
         /// <summary>
@@ -328,8 +323,7 @@ namespace LANVEVEX.Modules.Leaderboard
                 {"leaderboardId", leaderboardId},
             };
 
-            LeaderboardEntry result = await function.CallAsync<Dictionary<string, object>, LeaderboardEntry>(parameters, cancellationToken);
-            return result;
+            return await function.CallAsync<Dictionary<string, object>, LeaderboardEntry>(parameters, cancellationToken);
         }
         
         /// <summary>
