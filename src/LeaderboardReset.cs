@@ -42,9 +42,7 @@ namespace LANVEVEX.Modules.Leaderboard
             {
                 for (int i = 0; i < entries.Count; i++)
                 {
-                    LeaderboardEntryWithRewards entry = entries[i];
-                    
-                    sb.AppendLine(entry.ToString());
+                    sb.AppendLine(entries[i].ToString());
                 }
                 sb.AppendLine("]");
             }
